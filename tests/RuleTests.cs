@@ -1,6 +1,8 @@
 using cn.edu.peltevan.CA.GetRule;
+using cn.edu.peltevan.CA.IO;
 using LinearAlgebra;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -11,22 +13,49 @@ namespace cn.edu.peltevan.CA.Tests
         [Fact]
         public void RuleCommandFitsTheExactLinearRule()
         {
-            // GetP's column is the first factor (0/1) itself: the rule is 0 + 1*f1 + 0*f2
+            // GetP's column is the land use (0/1), here the second factor less 1: the rule is -1 + 0*f1 + 1*f2
             string dir = Grid.NewDir();
-            string f1 = Grid.Write(dir, "f1.asc", new double[,] { { 1, 0, 0, 1 }, { 0, 1, 1, 0 }, { 1, 1, 0, 0 }, { 0, 0, 1, 1 } });
-            string f2 = Grid.Write(dir, "f2.asc", new double[,] { { 3, 1, 4, 1 }, { 5, 9, 2, 6 }, { 5, 3, 5, 8 }, { 9, 7, 9, 3 } });
+            double[,] landuse = { { 1, 0, 0, 1 }, { 0, 1, 1, 0 }, { 1, 1, 0, 0 }, { 0, 0, 1, 1 } };
+            string f1 = Grid.Write(dir, "f1.asc", new double[,] { { 3, 1, 4, 1 }, { 5, 9, 2, 6 }, { 5, 3, 5, 8 }, { 9, 7, 9, 3 } });
+            string f2 = Grid.Write(dir, "f2.asc", new double[,] { { 2, 1, 1, 2 }, { 1, 2, 2, 1 }, { 2, 2, 1, 1 }, { 1, 1, 2, 2 } });
             string zero = Grid.Write(dir, "zero.asc", new double[4, 4]);
             string rule = Path.Combine(dir, "rule.txt");
 
-            Program.Main(new[] { "rule", rule, "200", zero, zero, f1, f2 });
+            Program.Main(new[] { "rule", rule, "200", zero, Grid.Write(dir, "landuse.asc", landuse), f1, f2 });
 
             string[] lines = File.ReadAllLines(rule);
             Assert.Equal(3, lines.Length);
             Assert.StartsWith("f1.asc ", lines[1]);
             Assert.StartsWith("f2.asc ", lines[2]);
-            double[] expected = { 0, 1, 0 };
+            double[] expected = { -1, 0, 1 };
             for (int k = 0; k < 3; k++)
                 Assert.Equal(expected[k], double.Parse(lines[k].Split(' ')[1]), 9);
+        }
+
+        [Fact]
+        public void SamplesSkipRiverNodataAndCellsOutsideALayer()
+        {
+            // the land use is a column wider than the factors and the river, with one NODATA cell; the river is one cell
+            string dir = Grid.NewDir();
+            const double N = -9999;
+            double[,] landuse = { { 1, 0, N, 0, 1 }, { 0, 1, 1, 0, 1 }, { 1, 1, 0, 0, 1 } };
+            double[,] river = { { 0, 0, 0, 0 }, { 0, 0, 0, 0 }, { 0, 1, 0, 0 } };
+            List<MemoryRaster> factors = new List<MemoryRaster> { Read(Grid.Write(dir, "f1.asc", new double[,] { { 3, 1, 4, 1 }, { 5, 9, 2, 6 }, { 5, 3, 5, 8 } })),
+                Read(Grid.Write(dir, "f2.asc", new double[,] { { 2, 7, 1, 8 }, { 2, 8, 1, 8 }, { 2, 8, 4, 5 } })) };
+            List<MemoryRaster> landuses = new List<MemoryRaster> { Read(Grid.Write(dir, "landuse.asc", landuse)) };
+
+            List<PointsStyle> points = new SetPGParameter(factors, landuses, 300, Read(Grid.Write(dir, "river.asc", river))).GetRandom();
+
+            Assert.Equal(300, points.Count);
+            foreach (PointsStyle point in points)
+            {
+                int u = (int)point.GetX / 10, v = (int)point.GetY / 10;
+                Assert.True(u < 4 && landuse[v, u] != N && river[v, u] <= 0, "sampled column " + u + ", row " + v);
+            }
+            // a point given outside a factor's grid is an error, not a zero among the samples
+            points.Add(new PointsStyle { GetX = 45, GetY = 5 });
+            SetPGParameter pg = new SetPGParameter(factors, landuses, points, new List<string> { "f1.asc", "f2.asc" });
+            Assert.Throws<IndexOutOfRangeException>(() => pg.GetPG(Path.Combine(dir, "rule.txt")));
         }
 
         [Fact]
@@ -53,6 +82,11 @@ namespace cn.edu.peltevan.CA.Tests
             double p = new PG(rule, new double[,] { { 1 }, { 2 }, { 0.25 } }).GetPG();
 
             Assert.Equal(1 / (1 + Math.Exp(1)), p, 12);
+        }
+
+        private static MemoryRaster Read(string path)
+        {
+            return new ASCRasterReader(path).Read();
         }
     }
 }

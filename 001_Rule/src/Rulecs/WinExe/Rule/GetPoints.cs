@@ -36,8 +36,9 @@ namespace cn.edu.peltevan.CA.GetRule
                     MemoryRaster memory = ALLlayers[k];
                     int u = (int)(Xr - memory.xllcorner) / memory.cellsize;
                     int v = (int)(Yr - memory.yllcorner) / memory.cellsize;
+                    if (v < 0 || u < 0 || v >= memory.nrows || u >= memory.ncols || v >= River.nrows || u >= River.ncols) { NODATA = NODATA + 1; continue; }
                     double value = memory.DATA_value[v, u];
-                    if (value == memory.NODATA_value && this.River.DATA_value[v,u] > 0)
+                    if (value == memory.NODATA_value || this.River.DATA_value[v,u] > 0)
                     {
                         NODATA = NODATA + 1;
                     }

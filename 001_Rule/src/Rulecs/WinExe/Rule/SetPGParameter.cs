@@ -107,6 +107,7 @@ namespace cn.edu.peltevan.CA.GetRule
                     }
                     catch
                     {
+                        throw;
                     }
 
                 }
@@ -122,14 +123,14 @@ namespace cn.edu.peltevan.CA.GetRule
             double[,] CommonValue = new double[this.Count, 1];
             for (int i = 0; i < Count; i++)
             {
-                MemoryRaster memory1 = LayerRaster[0];
-                MemoryRaster memory2 = LayerRaster[1];
+                MemoryRaster memory1 = PLayerRaster[0];
+                MemoryRaster memory2 = PLayerRaster[PLayerRaster.Count - 1];
                 int u = (int)(PointsSample[i].GetX - memory1.xllcorner) / memory1.cellsize;
                 int v = (int)(PointsSample[i].GetY - memory1.yllcorner) / memory1.cellsize;
                 int p = (int)(PointsSample[i].GetX - memory2.xllcorner) / memory2.cellsize;
                 int q = (int)(PointsSample[i].GetY - memory2.yllcorner) / memory2.cellsize;
                 double value = memory1.DATA_value[v, u];
-                double value2 = memory1.DATA_value[q, p];
+                double value2 = memory2.DATA_value[q, p];
                 if (value2 > 0)
                 {
                     CommonValue[i, 0] = 1;
@@ -159,8 +160,7 @@ namespace cn.edu.peltevan.CA.GetRule
                 PointsStyle mEN = new PointsStyle();
                 mEN.GetX = m.xllcorner + m.ncols * m.cellsize;
                 mEN.GetY = m.yllcorner + m.nrows * m.cellsize;
-                WS = mWS;
-                EN = mEN;
+                if (i == 0) { WS = mWS; EN = mEN; }
                 if (mWS.GetX < WS.GetX || mWS.GetY < WS.GetY) { WS = mWS; }
                 if (mEN.GetX > EN.GetX || mEN.GetY > EN.GetY) { EN = mEN; }
             }

@@ -111,7 +111,7 @@ namespace cn.edu.peltevan.CA.OPER
                         GetCAPt getpt = new GetCAPt(RulePath, OldRaster, pointLayers, i, j, Alpha, rr);
                         bool flag = getpt.GetCellValue(Pthreshold);
                         double s = OldRaster.DATA_value[i, j];
-                        if (((flag == true && s <= 0 && rr >= 1/IntervalTime) || s > 0) && river.DATA_value[i,j] <= 0)//转化区
+                        if (((flag == true && s <= 0 && rr >= 1.0/IntervalTime) || s > 0) && river.DATA_value[i,j] <= 0)//转化区
                         {
                             NewRaster.DATA_value[i, j] = 2;
                         }
