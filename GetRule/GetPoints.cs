@@ -29,8 +29,8 @@ namespace cn.edu.peltevan.CA.GetRule
             {
                 int NODATA = 0;
                 PointsStyle p = new PointsStyle();
-                double Xr = ra.NextDouble() * (this.PointEN.GetX - this.PointWS.GetX) + this.PointWS.GetX;
-                double Yr = ra.NextDouble() * (this.PointEN.GetY - this.PointWS.GetY) + this.PointWS.GetY;
+                double Xr = ra.NextDouble() * (this.PointEN.X - this.PointWS.X) + this.PointWS.X;
+                double Yr = ra.NextDouble() * (this.PointEN.Y - this.PointWS.Y) + this.PointWS.Y;
                 for (int k = 0; k < ALLlayers.Count; k++)
                 {
                     MemoryRaster memory = ALLlayers[k];
@@ -45,8 +45,8 @@ namespace cn.edu.peltevan.CA.GetRule
                 }
                 if (NODATA == 0)
                 {
-                    p.GetX = Xr;
-                    p.GetY = Yr;
+                    p.X = Xr;
+                    p.Y = Yr;
                     Rst.Add(p);
                 }
                 ttt++;

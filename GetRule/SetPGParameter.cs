@@ -90,17 +90,17 @@ namespace cn.edu.peltevan.CA.GetRule
         /// <returns></returns>
         private double[,] GetRandomValue()
         {
-            int rows = this.LayerRaster.Count;
-            int Columns = this.Count;
-            double[,] CommonValue = new double[Columns, rows + 1];
-            for (int i = 0; i < Columns; i++)
+            int layerCount = this.LayerRaster.Count;
+            int pointCount = this.Count;
+            double[,] CommonValue = new double[pointCount, layerCount + 1];
+            for (int i = 0; i < pointCount; i++)
             {
                 CommonValue[i, 0] = 1;
-                for (int j = 1; j <= rows; j++)
+                for (int j = 1; j <= layerCount; j++)
                 {
                     MemoryRaster memory = LayerRaster[j - 1];
-                    int u = (int)(PointsSample[i].GetX - memory.xllcorner) / memory.cellsize;
-                    int v = (int)(PointsSample[i].GetY - memory.yllcorner) / memory.cellsize;
+                    int u = (int)(PointsSample[i].X - memory.xllcorner) / memory.cellsize;
+                    int v = (int)(PointsSample[i].Y - memory.yllcorner) / memory.cellsize;
                     try
                     {
                         CommonValue[i, j] = memory.DATA_value[v, u];
@@ -125,10 +125,10 @@ namespace cn.edu.peltevan.CA.GetRule
             {
                 MemoryRaster memory1 = PLayerRaster[0];
                 MemoryRaster memory2 = PLayerRaster[PLayerRaster.Count - 1];
-                int u = (int)(PointsSample[i].GetX - memory1.xllcorner) / memory1.cellsize;
-                int v = (int)(PointsSample[i].GetY - memory1.yllcorner) / memory1.cellsize;
-                int p = (int)(PointsSample[i].GetX - memory2.xllcorner) / memory2.cellsize;
-                int q = (int)(PointsSample[i].GetY - memory2.yllcorner) / memory2.cellsize;
+                int u = (int)(PointsSample[i].X - memory1.xllcorner) / memory1.cellsize;
+                int v = (int)(PointsSample[i].Y - memory1.yllcorner) / memory1.cellsize;
+                int p = (int)(PointsSample[i].X - memory2.xllcorner) / memory2.cellsize;
+                int q = (int)(PointsSample[i].Y - memory2.yllcorner) / memory2.cellsize;
                 double value = memory1.DATA_value[v, u];
                 double value2 = memory2.DATA_value[q, p];
                 if (value2 > 0)
@@ -155,14 +155,14 @@ namespace cn.edu.peltevan.CA.GetRule
             {
                 MemoryRaster m = LayerRst[i];
                 PointsStyle mWS = new PointsStyle();
-                mWS.GetX = m.xllcorner;
-                mWS.GetY = m.yllcorner;
+                mWS.X = m.xllcorner;
+                mWS.Y = m.yllcorner;
                 PointsStyle mEN = new PointsStyle();
-                mEN.GetX = m.xllcorner + m.ncols * m.cellsize;
-                mEN.GetY = m.yllcorner + m.nrows * m.cellsize;
+                mEN.X = m.xllcorner + m.ncols * m.cellsize;
+                mEN.Y = m.yllcorner + m.nrows * m.cellsize;
                 if (i == 0) { WS = mWS; EN = mEN; }
-                if (mWS.GetX < WS.GetX || mWS.GetY < WS.GetY) { WS = mWS; }
-                if (mEN.GetX > EN.GetX || mEN.GetY > EN.GetY) { EN = mEN; }
+                if (mWS.X < WS.X || mWS.Y < WS.Y) { WS = mWS; }
+                if (mEN.X > EN.X || mEN.Y > EN.Y) { EN = mEN; }
             }
             List<PointsStyle> NewPoint = new List<PointsStyle>();
             NewPoint.Add(WS);

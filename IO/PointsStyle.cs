@@ -2,7 +2,7 @@ namespace cn.edu.peltevan.CA.IO
 {
     public class PointsStyle
     {
-        public double GetX;
-        public double GetY;
+        public double X;
+        public double Y;
     }
 }

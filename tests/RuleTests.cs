@@ -49,11 +49,11 @@ namespace cn.edu.peltevan.CA.Tests
             Assert.Equal(300, points.Count);
             foreach (PointsStyle point in points)
             {
-                int u = (int)point.GetX / 10, v = (int)point.GetY / 10;
+                int u = (int)point.X / 10, v = (int)point.Y / 10;
                 Assert.True(u < 4 && landuse[v, u] != N && river[v, u] <= 0, "sampled column " + u + ", row " + v);
             }
             // a point given outside a factor's grid is an error, not a zero among the samples
-            points.Add(new PointsStyle { GetX = 45, GetY = 5 });
+            points.Add(new PointsStyle { X = 45, Y = 5 });
             SetPGParameter pg = new SetPGParameter(factors, landuses, points, new List<string> { "f1.asc", "f2.asc" });
             Assert.Throws<IndexOutOfRangeException>(() => pg.GetPG(Path.Combine(dir, "rule.txt")));
         }
