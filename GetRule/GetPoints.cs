@@ -24,7 +24,6 @@ namespace cn.edu.peltevan.CA.GetRule
         {
             List<PointsStyle> Rst = new List<PointsStyle>();
             Random ra = new Random();
-            int ttt = 0;
             while (Rst.Count < PointCount)
             {
                 int NODATA = 0;
@@ -49,7 +48,6 @@ namespace cn.edu.peltevan.CA.GetRule
                     p.Y = Yr;
                     Rst.Add(p);
                 }
-                ttt++;
             }
             return Rst;
         }

@@ -67,7 +67,6 @@ namespace cn.edu.peltevan.CA.GetRule
         /// <returns></returns>
         public List<PointsStyle> GetRandom()
         {
-            List<PointsStyle> rst = new List<PointsStyle>();
             List<MemoryRaster> AllLayer = new List<MemoryRaster>();
             int i;
             for (i = 0; i < LayerRaster.Count; i++)
@@ -81,8 +80,7 @@ namespace cn.edu.peltevan.CA.GetRule
             }
             List<PointsStyle> Range = GetRange(AllLayer);
             GetPoints point = new GetPoints(Count, Range[0], Range[1], AllLayer, river);
-            rst = point.GetRandomPoints();
-            return rst;
+            return point.GetRandomPoints();
         }
         /// <summary>
         /// 采样点获得原始数据矩阵
@@ -101,14 +99,7 @@ namespace cn.edu.peltevan.CA.GetRule
                     MemoryRaster memory = LayerRaster[j - 1];
                     int u = (int)(PointsSample[i].X - memory.xllcorner) / memory.cellsize;
                     int v = (int)(PointsSample[i].Y - memory.yllcorner) / memory.cellsize;
-                    try
-                    {
-                        CommonValue[i, j] = memory.DATA_value[v, u];
-                    }
-                    catch
-                    {
-                        throw;
-                    }
+                    CommonValue[i, j] = memory.DATA_value[v, u];
 
                 }
             }

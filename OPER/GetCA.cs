@@ -33,12 +33,11 @@ namespace cn.edu.peltevan.CA.OPER
             GetNmapList.Add(OldRaster);
             for (int i = 0; i < n; i++)
             {
-                IO.MemoryRaster rr = new IO.MemoryRaster();
                 int row = GetNmapList[i].nrows;
                 int col = GetNmapList[i].ncols;
                 if (GetNmapList[i].DATA_value[row-1,col-1]!=0)
                 {
-                    rr = ca(GetX_Rasterlist, GetNmapList[i],river);
+                    IO.MemoryRaster rr = ca(GetX_Rasterlist, GetNmapList[i],river);
                     GetNmapList.Add(rr);
                     IO.ASCRasterWriter w = new IO.ASCRasterWriter(rr, filepath + "\\Raster_" + (time*(i+1)).ToString() + ".txt");
                     w.Write();
